@@ -57,13 +57,14 @@ public class Clicker : MonoBehaviour
         {
             animating = true;
             elapsedTime = 0f;
-            // Destroy takes effect at the end of the frame, so this call still decrements life and
-            // fires one last hit.
+            // Destroy takes effect at the end of the frame, so the call ends here to fire no
+            // further hit.
             if (life <= 0)
             {
                 Debug.Log("Destroying");
                 Destroy(gameObject);
                 gm.BeeClickers.Remove(this);
+                return;
             }
             
             

@@ -67,9 +67,9 @@ public class EnemyManager : MonoBehaviour
             availableUpgrades -= 1;
             
             Debug.Log("Upgrading Enemy");
-            // The int overload of Random.Range excludes the upper bound, so this yields 0 to 3 and
-            // case 4 is never chosen.
-            int whatUpgrade = Random.Range(0, 4);
+            // The int overload of Random.Range excludes the upper bound, so this picks among all
+            // five cases, 0 to 4.
+            int whatUpgrade = Random.Range(0, 5);
             int flyToUpgrade = 0;
             Debug.Log(whatUpgrade);
             switch (whatUpgrade)

@@ -127,6 +127,7 @@ public class GameManager : MonoBehaviour
         em.spendUpgrades();
 
         //Reset all goal lines
+        isLeftSideWinner = false;
         foreach (var gl in Goals)
         {
             gl.collidedWithHoneyJar = false;
