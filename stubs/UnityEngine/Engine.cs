@@ -108,11 +108,8 @@ namespace UnityEngine
         /// </summary>
         internal static void Send(Component target, string message, params object[] args)
         {
-            MethodInfo method = target.GetType().GetMethod(message, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-            if (target is MonoBehaviour && method != null)
-            {
-                method.Invoke(target, args);
-            }
+            MethodInfo method = target is MonoBehaviour ? target.GetType().GetMethod(message, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic) : null;
+            method?.Invoke(target, args);
         }
     }
 
