@@ -22,6 +22,7 @@ namespace UnityEngine
             destroyed.Clear();
             coroutines.Clear();
             Resources.assets.Clear();
+            // Two frames of input with nothing pressed leave none down or pending.
             Input.NextFrame();
             Input.NextFrame();
             Application.hasQuit = false;
