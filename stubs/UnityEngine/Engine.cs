@@ -97,7 +97,7 @@ namespace UnityEngine
         {
             foreach (MonoBehaviour script in Scripts())
             {
-                if (script.started && !destroyed.Contains(script.gameObject))
+                if (script.started)
                 {
                     Send(script, message);
                 }
