@@ -120,8 +120,6 @@ public class StoreManager : MonoBehaviour
             gm.um.buttons[3].interactable = true;
         }
 
-        // The button needs 250, yet RemoveFlyUpgrade charges 150, so a balance of 150 to 249
-        // cannot buy it.
         if (money >= 250 && gm.Flies.Count > 5)
         {
             gm.um.buttons[4].interactable = true;
@@ -199,7 +197,7 @@ public class StoreManager : MonoBehaviour
     {
         if(money >= 250 && gm.Flies.Count > 5)
         {
-            money -= 150;
+            money -= 250;
             int x = Random.Range(0, gm.Flies.Count);
             Fly f = gm.Flies[x];
             // The fly is removed from every list that holds it before it is destroyed, so no list

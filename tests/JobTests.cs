@@ -115,11 +115,11 @@ public class JobTests
         {
             gm.esa.spawnPrefab();
         }
-        Play.WinWithCheatHits(scene, 20);
+        Play.WinWithCheatHits(scene, 22);
         int money = gm.sm.money;
 
         Assert.True(scene.Click(4));
-        Assert.Equal(money -= 150, gm.sm.money);
+        Assert.Equal(money -= 250, gm.sm.money);
         Assert.Equal(5, gm.Flies.Count);
         Assert.True(scene.Click(0));
         Assert.Equal(money -= 50, gm.sm.money);
