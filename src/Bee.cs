@@ -54,11 +54,11 @@ public class Bee : MonoBehaviour
     {
         // Duration of each leg, in seconds. For example, speed 1 gives 0.875 and speed 4 gives
         // 0.5. At speed 8 or more it is zero or below, so both movement loops are skipped.
-        float Time = 1 * (1 - 1 * speed / 8);
+        float time = 1 - speed / 8;
         // Stops at the jar's left edge (half the sprite width left of its centre) and keeps the
         // bee's own height.
         Vector2 endPos = new Vector2(hj.transform.position.x - hj.GetComponent<SpriteRenderer>().bounds.size.x / 2, this.transform.position.y);
-        MyCoRoutine = AttackMovement(transform.position, endPos, Time);
+        MyCoRoutine = AttackMovement(transform.position, endPos, time);
         StartCoroutine(MyCoRoutine);
     }
 
